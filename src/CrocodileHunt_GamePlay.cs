@@ -280,7 +280,18 @@ public class CrocodileHunt_GamePlay : MonoBehaviour
 		stopTimer = false;
 		// The track depends on the map and on whether the crocodile is in water, matching what the
 		// water trigger plays.
-		if(levelKey == 1)
+		if(levelKey == 0)
+		{
+			if(player.GetComponent<CrocodileHunt_KeepUp>().inWater == true)
+			{
+				CrocodileHunt_SoundManager.PlaySound(CrocodileHunt_SoundManager.NameOfSounds.BeachUnderWater);
+			}
+			else
+			{
+				CrocodileHunt_SoundManager.PlaySound(CrocodileHunt_SoundManager.NameOfSounds.BeachGamePlay);
+			}
+		}
+		else if(levelKey == 1)
 		{
 			if(player.GetComponent<CrocodileHunt_KeepUp>().inWater == true)
 			{
