@@ -181,6 +181,7 @@ class Program
 			Panel(body, mouth, false);
 		}
 		GameObject front = Make("EnemyFollowFrontCollider", crocodile), back = Make("EnemyFollowBackCollider", crocodile);
+		GameObject frontFollow = At("FrontFollow", root, 0, 0, 3), backFollow = At("BackFollow", root, 0, 0, -3);
 		foreach (GameObject side in new[] { front, back })
 		{
 			side.tag = side == front ? "PlayerFront" : "PlayerBack";
@@ -188,8 +189,8 @@ class Program
 			CrocodileHunt_EnemyRunAwayScript runAway = side.AddComponent<CrocodileHunt_EnemyRunAwayScript>();
 			runAway.playerFront = front;
 			runAway.playerBack = back;
-			runAway.frontFollow = At("FrontFollow", root, 0, 0, 3);
-			runAway.backFollow = At("BackFollow", root, 0, 0, -3);
+			runAway.frontFollow = frontFollow;
+			runAway.backFollow = backFollow;
 		}
 
 		water = At("Water", root, 10, 0, 0);

@@ -507,9 +507,9 @@ namespace UnityEngine
 		/// </summary>
 		internal static void Wake(GameObject go)
 		{
+			bool active = go.activeInHierarchy;
 			foreach (MonoBehaviour behaviour in go.components.OfType<MonoBehaviour>().ToList())
 			{
-				bool active = go.activeInHierarchy;
 				if (active && !behaviour.awoken)
 				{
 					behaviour.awoken = true;

@@ -169,13 +169,14 @@ static class Scenes
 		GameObject front = Tagged("PlayerFront", crocodile), back = Tagged("PlayerBack", crocodile);
 		front.name = "EnemyFollowFrontCollider";
 		back.name = "EnemyFollowBackCollider";
+		GameObject frontFollow = Make("FrontFollow"), backFollow = Make("BackFollow");
 		foreach (GameObject side in new[] { front, back })
 		{
 			CrocodileHunt_EnemyRunAwayScript runAway = side.AddComponent<CrocodileHunt_EnemyRunAwayScript>();
 			runAway.playerFront = front;
 			runAway.playerBack = back;
-			runAway.frontFollow = Make("FrontFollow");
-			runAway.backFollow = Make("BackFollow");
+			runAway.frontFollow = frontFollow;
+			runAway.backFollow = backFollow;
 		}
 		return game;
 	}
