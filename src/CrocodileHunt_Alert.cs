@@ -83,9 +83,9 @@ public class CrocodileHunt_Alert : MonoBehaviour {
 
 			Distance = Vector3.Distance(transform.position, crocodile.transform.position);
 
-			// This needs minDistance greater than mxDistance to ever be true; with the defaults 3
-			// and 5 no distance passes both tests.
-			if (Distance < minDistance && Distance > mxDistance)
+			// The target notices the crocodile between minDistance and mxDistance (3 and 5 by
+			// default).
+			if (Distance > minDistance && Distance < mxDistance)
 			{
 				haveSeen = true;
 

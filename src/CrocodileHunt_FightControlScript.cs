@@ -101,7 +101,7 @@ public class CrocodileHunt_FightControlScript : MonoBehaviour {
 	private void OnTriggerEnter(Collider other)
 	{
 		targetTag = tag;
-		if (other.tag.Equals("Player"))
+		if (other.tag.Equals("Player") && isDied == false)
 		{
 			
 			isFollowing = false;
@@ -113,9 +113,8 @@ public class CrocodileHunt_FightControlScript : MonoBehaviour {
 			if (crocodileCounterFlag == true)
 			{
 				Debug.Log(enemyHealthBar.fillAmount);
-				// The bar must be strictly between 0 and 1, so a bar that is full also goes
-				// straight to death.
-				if(enemyHealthBar.fillAmount > 0.0f && enemyHealthBar.fillAmount < 1.0f)
+				// Any bar above 0, a full one too, takes the damage; an empty one means death.
+				if(enemyHealthBar.fillAmount > 0.0f && enemyHealthBar.fillAmount <= 1.0f)
                   {
 					enemyHealthBar.fillAmount -= enemyDamage;
 					if (gameObject.tag.Equals("Shark"))
@@ -145,7 +144,7 @@ public class CrocodileHunt_FightControlScript : MonoBehaviour {
 			{
                 // Each enemy hit takes 0.2 off the crocodile's bar; with a bar at 0.9 the
                 // crocodile dies on the fifth contact, after 0.9, 0.7, 0.5, 0.3, 0.1.
-                if (crocodileHealthBar.fillAmount > 0.0f && crocodileHealthBar.fillAmount < 1.0f)
+                if (crocodileHealthBar.fillAmount > 0.0f && crocodileHealthBar.fillAmount <= 1.0f)
                   {
 					crocodileHealthBar.fillAmount -= 0.2f;
 					if (gameObject.tag.Equals("Shark"))
@@ -219,9 +218,9 @@ public class CrocodileHunt_FightControlScript : MonoBehaviour {
 
 	void setfollowTarget()
 	{
-		// The int form of Random.Range excludes the upper bound, so the last follow point is never
-		// chosen; with a single point the result is always 0.
-		index = UnityEngine.Random.Range(0, enemyFollowPoint.Length - 1);
+		// The int form of Random.Range excludes the upper bound, so any follow point may be chosen;
+		// with a single point the result is always 0.
+		index = UnityEngine.Random.Range(0, enemyFollowPoint.Length);
 	}
 
 	void ExecuteUpdateCode()

@@ -146,7 +146,7 @@ public class CrocodileHunt_GamePlay : MonoBehaviour
 	//Applies the skin to the crocodile that player selected on crocodile selection screen...
 	void ApplyCrocodileSkin()
 	{
-		for (int i = 0; i < crocodileSkins.Length; i++) 
+		for (int i = 0; i <= crocodileSkins.Length; i++) 
 		{
 			// Crocodile 1 gets crocodileSkins[0]. The stored number is 1-based like the level
 			// number.
@@ -169,9 +169,9 @@ public class CrocodileHunt_GamePlay : MonoBehaviour
 				minutes = 0;
 				// Example: 125 seconds shows 02:05.
 				minutes = totalTime / 60;
+				seconds = 0;
 				if (totalTime != 0) 
 				{
-					seconds = 0;
 					seconds  += totalTime % 60;
 				}
 				if (seconds < 10) 
@@ -235,7 +235,9 @@ public class CrocodileHunt_GamePlay : MonoBehaviour
 	//When player fail to complete a level on given time, this function gets called and shows fail panel to the player...
 	public void ShowlevelFail()
 	{
-		// Pays nothing and leaves the unlocked count untouched.
+		// Pays nothing and leaves the unlocked count untouched; finished keeps a later completion
+		// from paying either.
+		finished = true;
 		levelFailPanel.SetActive (true);
 		CrocodileHunt_SoundManager.PlaySound(CrocodileHunt_SoundManager.NameOfSounds.LevelFail);
 		stopTimer = true;

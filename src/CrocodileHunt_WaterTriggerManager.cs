@@ -52,28 +52,30 @@ public class CrocodileHunt_WaterTriggerManager : MonoBehaviour
 
 	//When player exit from water then this function will play the walking animation and disable the swim animation..
 	//It also disables the water particles, change camera from swim camera to main camera...
-	void OnTriggerExit()
+	void OnTriggerExit(Collider other)
 	{
-		// The exit handler takes no collider, so this runs when any collider leaves the trigger,
-		// not only the player. It restores the map music, particles, main camera and walking.
-		if(gamePlayScript.levelKey == 0)
+		// Only the player leaving restores the map music, particles, main camera and walking.
+		if (other.tag.Equals ("Player")) 
 		{
-			CrocodileHunt_SoundManager.PlaySound(CrocodileHunt_SoundManager.NameOfSounds.BeachGamePlay);
+			if(gamePlayScript.levelKey == 0)
+			{
+				CrocodileHunt_SoundManager.PlaySound(CrocodileHunt_SoundManager.NameOfSounds.BeachGamePlay);
+			}
+			else if(gamePlayScript.levelKey == 1)
+			{
+				CrocodileHunt_SoundManager.PlaySound(CrocodileHunt_SoundManager.NameOfSounds.FarmGamePlay);
+			}
+			else if(gamePlayScript.levelKey == 2)
+			{
+				CrocodileHunt_SoundManager.PlaySound(CrocodileHunt_SoundManager.NameOfSounds.JungleGamePlay);
+			}
+			for (int i = 0; i < waterParticles.Length; i++) 
+			{
+				waterParticles [i].SetActive (false);
+			}
+			mainCamera.SetActive (true);
+			swimCamera.SetActive (false);
+			animControlScript.doSwim = false;
 		}
-		else if(gamePlayScript.levelKey == 1)
-		{
-			CrocodileHunt_SoundManager.PlaySound(CrocodileHunt_SoundManager.NameOfSounds.FarmGamePlay);
-		}
-		else if(gamePlayScript.levelKey == 2)
-		{
-			CrocodileHunt_SoundManager.PlaySound(CrocodileHunt_SoundManager.NameOfSounds.JungleGamePlay);
-		}
-		for (int i = 0; i < waterParticles.Length; i++) 
-		{
-			waterParticles [i].SetActive (false);
-		}
-		mainCamera.SetActive (true);
-		swimCamera.SetActive (false);
-		animControlScript.doSwim = false;
 	}
 }

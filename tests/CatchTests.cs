@@ -53,6 +53,11 @@ public class CatchTests
 		Play();
 		Assert.True(goat.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("Eat"));
 		Assert.False(goat.GetComponent<SWS.splineMove>().isMoving);
+		crocodile.transform.position = new Vector3(0, 0, 16);
+		EngineLoop.Run(0.3f);
+		Assert.True(goat.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("Run"));
+		Assert.True(goat.GetComponent<SWS.splineMove>().isMoving);
+		Assert.Equal(4, goat.GetComponent<SWS.splineMove>().speed);
 
 		Touch(crocodile, goat.gameObject);
 		Assert.True(goat.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("Die"));

@@ -51,7 +51,7 @@ public class CrocodileTests
 	public void WaterSwitchesToSwimmingAndTheFloorSetsTheCrocodileUpright()
 	{
 		GamePlay(1, 1);
-		Catchable<CrocodileHunt_PeoplesAnimation>(1, "People", "Man");
+		CrocodileHunt_Alert man = Catchable<CrocodileHunt_PeoplesAnimation>(1, "People", "Man");
 		GameObject water = Tagged("Water");
 		CrocodileHunt_WaterTriggerManager waterTrigger = water.AddComponent<CrocodileHunt_WaterTriggerManager>();
 		waterTrigger.waterParticles = new[] { Make("Particles", null, false) };
@@ -67,6 +67,9 @@ public class CrocodileTests
 		Assert.False(waterTrigger.mainCamera.activeSelf);
 		Assert.True(crocodileScript.doSwim);
 		Assert.True(keepUp.inWater);
+		Touch(man.gameObject, water, "OnTriggerExit");
+		Assert.Equal("beachUnderWater", Music);
+		Assert.True(crocodileScript.doSwim);
 		Touch(crocodile, water, "OnTriggerExit");
 		Assert.Equal("beachGamePlay", Music);
 		Assert.False(waterTrigger.waterParticles[0].activeSelf);

@@ -14,8 +14,6 @@ public class FightTests
 	public void AWolfChasesAndTradesHitsInsideAndOutsideTheCounterWindow()
 	{
 		CrocodileHunt_FightControlScript wolf = Enemy(1, "Wolf");
-		wolf.crocodileHealthBar.fillAmount = 0.9f;
-		wolf.enemyHealthBar.fillAmount = 0.5f;
 		wolf.enemyDamage = 0.3f;
 		Handler(1).healthBars = new[] { wolf.crocodileHealthBar.gameObject, wolf.enemyHealthBar.gameObject };
 		wolf.crocodileHealthBar.gameObject.SetActive(false);
@@ -31,17 +29,18 @@ public class FightTests
 		controls.RegisterAttackEvent();
 		EngineLoop.Run(0.9f);
 		Touch(crocodile, wolf.gameObject);
-		Assert.Equal(0.2f, wolf.enemyHealthBar.fillAmount, 3);
+		Assert.Equal(0.7f, wolf.enemyHealthBar.fillAmount, 3);
 		Assert.Equal("wolfScream", Effect);
 		EngineLoop.Run(0.2f);
 		Touch(crocodile, wolf.gameObject);
-		Assert.Equal(0.7f, wolf.crocodileHealthBar.fillAmount, 3);
+		Assert.Equal(0.8f, wolf.crocodileHealthBar.fillAmount, 3);
 		Assert.Equal("wolfAttack", Effect);
 
 		wolf.enemyHealthBar.fillAmount = 0;
 		controls.RegisterAttackEvent();
 		Touch(crocodile, wolf.gameObject);
 		Assert.True(wolf.isDied);
+		Touch(crocodile, wolf.gameObject);
 		EngineLoop.Run(2.9f);
 		Assert.Equal(1, game.killCount);
 		EngineLoop.Run(0.2f);

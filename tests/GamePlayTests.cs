@@ -14,6 +14,7 @@ public class GamePlayTests
 	public void LevelStartOpensOnlyTheSelectedLevelWithItsTargetsObjectiveAndSkin()
 	{
 		PlayerPrefs.SetInt("CrocodileHunt_LevelUnlocked", 2);
+		PlayerPrefs.SetInt("CrocodileHunt_SelectedCrocodile", 2);
 		GamePlay(2, 2);
 		CrocodileHunt_Alert man = Catchable<CrocodileHunt_PeoplesAnimation>(2, "People", "Man");
 		CrocodileHunt_Alert goat = Catchable<CrocodileHunt_FarmAnimalsAnimation>(2, "Animals", "Goat");
@@ -24,7 +25,7 @@ public class GamePlayTests
 		Assert.Equal("2", game.killCountTextUI.text);
 		Assert.True(game.objectiveDialog.activeSelf);
 		Assert.Equal("Objective 2", game.objectiveTextUI.text);
-		Assert.Same(game.crocodileSkins[0], game.crocodileMesh.GetComponent<SkinnedMeshRenderer>().material);
+		Assert.Same(game.crocodileSkins[1], game.crocodileMesh.GetComponent<SkinnedMeshRenderer>().material);
 		foreach (CrocodileHunt_Alert target in new[] { man, goat })
 		{
 			Assert.True(target.GetComponent<MapMarker>().isActive);
