@@ -113,8 +113,8 @@ public class CrocodileHunt_FightControlScript : MonoBehaviour {
 			if (crocodileCounterFlag == true)
 			{
 				Debug.Log(enemyHealthBar.fillAmount);
-				// Any bar above 0, a full one too, takes the damage; an empty one means death.
-				if(enemyHealthBar.fillAmount > 0.0f && enemyHealthBar.fillAmount <= 1.0f)
+				// A bar above 0, a full one too, takes the damage; an empty one means death.
+				if(enemyHealthBar.fillAmount > 0.0f)
                   {
 					enemyHealthBar.fillAmount -= enemyDamage;
 					if (gameObject.tag.Equals("Shark"))
@@ -144,7 +144,7 @@ public class CrocodileHunt_FightControlScript : MonoBehaviour {
 			{
                 // Each enemy hit takes 0.2 off the crocodile's bar; with a bar at 0.9 the
                 // crocodile dies on the fifth contact, after 0.9, 0.7, 0.5, 0.3, 0.1.
-                if (crocodileHealthBar.fillAmount > 0.0f && crocodileHealthBar.fillAmount <= 1.0f)
+                if (crocodileHealthBar.fillAmount > 0.0f)
                   {
 					crocodileHealthBar.fillAmount -= 0.2f;
 					if (gameObject.tag.Equals("Shark"))
