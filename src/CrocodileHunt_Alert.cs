@@ -102,7 +102,7 @@ public class CrocodileHunt_Alert : MonoBehaviour {
 
 				Debug.Log(" Dog Close to target");
 
-				StartCoroutine(waitq());
+				StartCoroutine(RunAway());
 
 
 			}
@@ -131,7 +131,7 @@ public class CrocodileHunt_Alert : MonoBehaviour {
 	/// Runs after a 0.2 second pause; targets idle on start were stopped on their spline, so they
 	/// must be started again before the speed change.
 	/// </summary>
-	IEnumerator waitq()
+	IEnumerator RunAway()
 	{
 		yield return new WaitForSeconds(0.2f);
 
