@@ -43,7 +43,7 @@ public class CrocodileHunt_Alert : MonoBehaviour {
 			// A grandparent named "People" means CrocodileHunt_PeoplesAnimation is expected,
 			// otherwise CrocodileHunt_FarmAnimalsAnimation; the wrong one being absent gives a
 			// null reference.
-			if (transform.parent.transform.parent.name.Equals("People") )
+			if (transform.parent.parent.name.Equals("People") )
 			{
 				GetComponent<CrocodileHunt_PeoplesAnimation>().Idle_sws();
 			}
@@ -58,7 +58,7 @@ public class CrocodileHunt_Alert : MonoBehaviour {
 
 		else
 		{
-			if (transform.parent.transform.parent.name.Equals("People") )
+			if (transform.parent.parent.name.Equals("People") )
 			{
 				GetComponent<CrocodileHunt_PeoplesAnimation>().Walking_sws();
 			}
@@ -89,7 +89,7 @@ public class CrocodileHunt_Alert : MonoBehaviour {
 			{
 				haveSeen = true;
 
-				if (transform.parent.transform.parent.name.Equals("People") )
+				if (transform.parent.parent.name.Equals("People") )
 				{
 					GetComponent<CrocodileHunt_PeoplesAnimation>().LockBack_sws();
 				}
@@ -137,7 +137,7 @@ public class CrocodileHunt_Alert : MonoBehaviour {
 
 
 
-		if (transform.parent.transform.parent.name.Equals("People") )
+		if (transform.parent.parent.name.Equals("People") )
 		{
 			GetComponent<CrocodileHunt_PeoplesAnimation>().Running_sws();
 		}
@@ -169,7 +169,7 @@ public class CrocodileHunt_Alert : MonoBehaviour {
 	{
 		isDied = true;
 
-		if ( transform.parent.transform.parent.name.Equals("People") )
+		if ( transform.parent.parent.name.Equals("People") )
 		{
 			GetComponent<CrocodileHunt_PeoplesAnimation>().Idle_sws();
 		}
@@ -183,7 +183,7 @@ public class CrocodileHunt_Alert : MonoBehaviour {
 		mainControls.transform.GetChild(1).GetComponent<ETCJoystick>().activated = false;
 		// The target snaps to the mouth point so the bite animation lines up with it.
 		transform.position = eatPosition.transform.position;
-		if (transform.parent.transform.parent.name.Equals("People"))
+		if (transform.parent.parent.name.Equals("People"))
 		{
 			crocodileAnimatorScript.Attack();
 		}
@@ -199,7 +199,7 @@ public class CrocodileHunt_Alert : MonoBehaviour {
 			gamePlayScript.GetComponent<CrocodileHunt_GamePlay>().killCount -= 1;
 		}
 
-		if (transform.parent.transform.parent.name.Equals("People"))
+		if (transform.parent.parent.name.Equals("People"))
 		{
 			StartCoroutine(CatchPerson());
 		}
@@ -273,7 +273,7 @@ public class CrocodileHunt_Alert : MonoBehaviour {
 		// People wait one extra second here, so swallowing starts 4 seconds after the bite instead
 		// of 3.
 		yield return new WaitForSecondsRealtime(2);
-		if(transform.parent.transform.parent.name.Equals("People"))
+		if(transform.parent.parent.name.Equals("People"))
           {
 			yield return new WaitForSecondsRealtime(1);
 			crocodileAnimatorScript.Swallow();
