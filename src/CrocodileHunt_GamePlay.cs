@@ -166,7 +166,6 @@ public class CrocodileHunt_GamePlay : MonoBehaviour
 		{
 			while (totalTime >= 0) 
 			{
-				minutes = 0;
 				// Example: 125 seconds shows 02:05.
 				minutes = totalTime / 60;
 				seconds = 0;
