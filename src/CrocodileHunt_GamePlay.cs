@@ -168,11 +168,7 @@ public class CrocodileHunt_GamePlay : MonoBehaviour
 			{
 				// Example: 125 seconds shows 02:05.
 				minutes = totalTime / 60;
-				seconds = 0;
-				if (totalTime != 0) 
-				{
-					seconds  += totalTime % 60;
-				}
+				seconds = totalTime % 60;
 				if (seconds < 10) 
 				{
 					timeText.text = "0" + minutes + ":0" + seconds;
